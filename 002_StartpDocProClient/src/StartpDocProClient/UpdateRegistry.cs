@@ -1,0 +1,156 @@
+using System;
+using Microsoft.Win32;
+
+namespace StartpDocProClient
+{
+    /// <summary>
+    /// Keeps the user's dialog choices under the current-user key, and the port and install
+    /// settings under the machine-wide key.
+    /// </summary>
+    class UpdateRegistry
+    {
+        private RegistryKey _rkey;
+        private RegistryKey _rIdleScreenRegistry;
+        private string RegPath = @"Software\pDoc Pro Client\Client Home Screen";
+
+        //Constructor which does not take parameters for initializing variables.
+        public UpdateRegistry()
+        {
+            // The 32-bit view path is tried first, then the plain path. Both are opened for
+            // writing.
+            _rIdleScreenRegistry = Registry.LocalMachine.OpenSubKey(@"Software\Wow6432Node\pDoc Pro Client", true);
+
+            if (_rIdleScreenRegistry == null)
+            {
+                _rIdleScreenRegistry = Registry.LocalMachine.OpenSubKey(@"Software\pDoc Pro Client", true);
+            }
+
+            _rkey = Registry.CurrentUser.OpenSubKey(RegPath,true);
+
+            //If path is not found, Create the path in the registry
+            if (_rkey == null)
+            {
+                // Defaults are written only when the user key is first created, and an existing
+                // key keeps its values.
+                _rkey = Registry.CurrentUser.CreateSubKey(RegPath);
+
+                string displayType = (string)_rIdleScreenRegistry.GetValue("Display-Type");
+                _rkey.SetValue("Display-Type", displayType);
+                // Values are stored as strings to match the string casts in the getters.
+                _rkey.SetValue("TimeSpan", "5000");
+                _rkey.SetValue("Display-HomeScreen", "1");
+                _rkey.SetValue("Minimize-HomeScreen", "1");             
+            }
+        }
+
+        //Destructor for closing the registry
+        ~UpdateRegistry()
+        {
+            if (_rkey != null)
+            {
+                _rkey.Close();
+            }
+        }
+
+        public void SetDedicatedOption(string dedicatedOption)
+        {
+            // Setters do nothing when their key could not be opened.
+            if (_rkey != null)
+            {
+                _rkey.SetValue("DedicatedClient", dedicatedOption);
+            }
+        }
+
+        public string GetDedicatedOption()
+        {
+            // Returns empty when the key is not open and null when the value is absent. The form
+            // treats these two cases differently.
+            string strDedicatedOption = string.Empty;
+            
+            if (_rkey != null)
+            {
+                strDedicatedOption = (string)_rkey.GetValue("DedicatedClient");                
+            }
+
+            return strDedicatedOption;
+        }
+
+        public void SetPortNumber(int iFreePort)
+        {
+            if (_rIdleScreenRegistry != null)
+            {
+                // Saved as text, so 50123 becomes "50123", because GetPortNumber casts the value
+                // to string.
+                _rIdleScreenRegistry.SetValue("Port Number", iFreePort.ToString());
+            }
+        }
+
+        public string GetPortNumber()
+        {
+            string strFreePort = string.Empty;
+            if (_rIdleScreenRegistry != null)
+            {
+                strFreePort = (string)_rIdleScreenRegistry.GetValue("Port Number");     
+            }
+
+            return strFreePort;
+        }
+
+        public void SetClientModeSelection(string clientModeSelection)
+        {
+            if (_rIdleScreenRegistry != null)
+            {
+                _rIdleScreenRegistry.SetValue("InstallModeSelection", clientModeSelection);
+            }
+        }
+
+        public string GetClientModeSelection()
+        {
+            string clientModeSelection = string.Empty;
+            if (_rIdleScreenRegistry != null)
+            {
+                clientModeSelection = (string)_rIdleScreenRegistry.GetValue("InstallModeSelection");
+            }
+
+            return clientModeSelection;
+        }
+
+        public void SetPasswordRequired(string passwordRequired)
+        {
+            if (_rkey != null)
+            {
+                _rkey.SetValue("PasswordRequired", passwordRequired);
+            }
+        }
+
+        public string GetPasswordRequired()
+        {
+            string strPasswordRequired = string.Empty;
+
+            if (_rkey != null)
+            {
+                strPasswordRequired = (string)_rkey.GetValue("PasswordRequired");
+            }
+            return strPasswordRequired;
+        }
+
+        public void SetInstallClientDedicatedMode(string installClientDedicatedMode)
+        {
+            if (_rIdleScreenRegistry != null)
+            {
+                _rIdleScreenRegistry.SetValue("InstallDedicatedMode", installClientDedicatedMode);
+            }
+        }
+
+        public string GetInstallClientDedicatedMode()
+        {
+            string installClientDedicatedMode = string.Empty;
+            if (_rIdleScreenRegistry != null)
+            {
+                installClientDedicatedMode = (string)_rIdleScreenRegistry.GetValue("InstallDedicatedMode");
+            }
+
+            return installClientDedicatedMode;
+        }
+    }
+}
