@@ -12,10 +12,9 @@ using System.Windows.Forms;
 using AxWMPLib;
 using pDocProClientHomeScreen;
 using pDocProClientHomeScreen.Properties;
-using PdfSigningLibraryUpdateRegistry;
+using StartpDocProClient;
 using log4net;
 using System.Reflection;
-using Utilities;
 using WifiSignalAPI;
 
 using Application = System.Windows.Forms.Application;
@@ -199,6 +198,7 @@ namespace pDocProClientHomeScreen
             this.axWindowsMediaPlayer1.OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject("axWindowsMediaPlayer1.OcxState")));
             this.axWindowsMediaPlayer1.Size = new System.Drawing.Size(841, 511);
             this.axWindowsMediaPlayer1.TabIndex = 16;
+            this.axWindowsMediaPlayer1.PlayStateChange += new AxWMPLib._WMPOCXEvents_PlayStateChangeEventHandler(this.axWindowsMediaPlayer1_PlayStateChange);
             // 
             // timerSlideShow
             // 
@@ -506,14 +506,14 @@ namespace pDocProClientHomeScreen
             if (_selected == _images.Count - 1)
             {
                 _selected = 0;
-                ShowImage(_imgPath + "\\" + _images[_selected]);
+                ShowImage(_images[_selected]);
                 return;
             }
             _selected++;
             // Guards the list access when the list has shrunk, since EnableDisablePanels clears
             // _images while the timer may still be running.
             if (_selected <= _images.Count - 1)
-                ShowImage(_imgPath + "\\" + _images[_selected]);
+                ShowImage(_images[_selected]);
         }
 
         private void EnableDisablePanels(bool firstScreen, bool secondScreen, bool thirdScreen)
@@ -652,10 +652,9 @@ namespace pDocProClientHomeScreen
                         // changes on tick.
                         if (imageFiles.Length == 1)
                         {
-                            // Joining _imgPath with FileInfo.ToString() only yields a real path
-                            // when ToString returns the bare file name; files found in subfolders
-                            // by AllDirectories would then point at the wrong place.
-                            picBoxLogo.Image = resizeImage(Image.FromFile(_imgPath + "\\" + imageFiles[0]), new Size(Width - 8, picBoxLogo.Height));
+                            // FullName is the file's own path, so files found in subfolders by
+                            // AllDirectories open too.
+                            picBoxLogo.Image = resizeImage(Image.FromFile(imageFiles[0].FullName), new Size(Width - 8, picBoxLogo.Height));
                             picBoxLogo.Left = 0;
                             picBoxLogo.Top = 0;
                             picBoxLogo.SizeMode = PictureBoxSizeMode.AutoSize;
@@ -663,12 +662,12 @@ namespace pDocProClientHomeScreen
                         else
                         {
                             foreach (FileInfo imageFile in imageFiles)
-                                _images.Add(imageFile.ToString());
+                                _images.Add(imageFile.FullName);
 
                             // The first image is shown immediately so the screen is not blank for
                             // one timer interval; _selected stays 0 so the first tick moves to the
                             // second image.
-                            picBoxLogo.Image = resizeImage(Image.FromFile(_imgPath + "\\" + _images[0]), new Size(Width - 8, picBoxLogo.Height));
+                            picBoxLogo.Image = resizeImage(Image.FromFile(_images[0]), new Size(Width - 8, picBoxLogo.Height));
                             picBoxLogo.Left = 0;
                             picBoxLogo.Top = 0;
                             picBoxLogo.SizeMode = PictureBoxSizeMode.AutoSize;
@@ -726,7 +725,7 @@ namespace pDocProClientHomeScreen
                                 return ERROR_MSG_VIDEO_COUNT_ZERO;
 
                             // Only the first video found plays, looping forever.
-                            axWindowsMediaPlayer1.URL = videoDirectory + "\\" + videoFiles[0];
+                            axWindowsMediaPlayer1.URL = videoFiles[0].FullName;
                             axWindowsMediaPlayer1.settings.setMode("loop", true);
                             axWindowsMediaPlayer1.stretchToFit = true;
                         }

@@ -13,6 +13,7 @@ using System.Management;
 using System.Net;
 using System.Globalization;
 using log4net;
+using StartpDocProClient;
 namespace pDocProClientHomeScreen
 {
     /// <summary>

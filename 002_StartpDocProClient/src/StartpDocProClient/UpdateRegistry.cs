@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Microsoft.Win32;
 
 namespace StartpDocProClient
@@ -151,6 +152,67 @@ namespace StartpDocProClient
             }
 
             return installClientDedicatedMode;
+        }
+
+        public Dictionary<string, object> GetRegistryValues()
+        {
+            // The install key's values first, then the user's home screen values over them. Null
+            // when neither key is open.
+            if (_rIdleScreenRegistry == null && _rkey == null)
+            {
+                return null;
+            }
+
+            Dictionary<string, object> registryValues = new Dictionary<string, object>();
+            foreach (RegistryKey registryKey in new RegistryKey[] { _rIdleScreenRegistry, _rkey })
+            {
+                if (registryKey != null)
+                {
+                    foreach (string valueName in registryKey.GetValueNames())
+                    {
+                        registryValues[valueName] = registryKey.GetValue(valueName);
+                    }
+                }
+            }
+
+            return registryValues;
+        }
+
+        public void SetRegistryValues(Dictionary<string, object> registryValues)
+        {
+            if (_rkey != null)
+            {
+                foreach (KeyValuePair<string, object> registryValue in registryValues)
+                {
+                    // Install key values handed back unchanged stay in the install key only.
+                    if (_rIdleScreenRegistry == null || !Equals(_rIdleScreenRegistry.GetValue(registryValue.Key), registryValue.Value))
+                    {
+                        _rkey.SetValue(registryValue.Key, registryValue.Value);
+                    }
+                }
+            }
+        }
+
+        public string GetCopyrightText()
+        {
+            string copyrightText = string.Empty;
+            if (_rIdleScreenRegistry != null)
+            {
+                copyrightText = (string)_rIdleScreenRegistry.GetValue("Copyright");
+            }
+
+            return copyrightText;
+        }
+
+        public string GetpDocProClientVersion()
+        {
+            string pDocProClientVersion = string.Empty;
+            if (_rIdleScreenRegistry != null)
+            {
+                pDocProClientVersion = (string)_rIdleScreenRegistry.GetValue("Version");
+            }
+
+            return pDocProClientVersion;
         }
     }
 }
