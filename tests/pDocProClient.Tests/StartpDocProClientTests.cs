@@ -15,7 +15,6 @@ namespace pDocProClient.Tests
     public class StartpDocProClientTests
     {
         const string RunKey = @"Software\Microsoft\Windows\CurrentVersion\Run";
-        const string UserKey = @"Software\pDoc Pro Client\Client Home Screen";
         static readonly Type Program = typeof(frmMakepDocProClient).Assembly.GetType("StartpDocProClient.Program");
 
         [DllImport("libc", SetLastError = true)]
@@ -205,17 +204,10 @@ namespace pDocProClient.Tests
         public void ARunningSignerEndsTheLauncherBeforeItChangesAnything()
         {
             string work = Installed();
-            // Mono names a process after its executable file, so the signer is a copy of sleep.
-            string sleep = Environment.GetEnvironmentVariable("PATH").Split(':').Select(folder => Path.Combine(folder, "sleep")).First(File.Exists);
-            string signer = Path.Combine(work, "pDoc Signer");
-            File.Copy(sleep, signer);
-            Process.Start("chmod", "+x \"" + signer + "\"").WaitForExit();
-            using (Process running = Process.Start(new ProcessStartInfo(signer, "60") { UseShellExecute = false }))
+            using (Process running = StartNamedProcess(work, "pDoc Signer"))
             {
                 try
                 {
-                    for (int i = 0; i < 50 && Process.GetProcessesByName("pDoc Signer").Length == 0; i++)
-                        System.Threading.Thread.Sleep(100);
                     RunMain();
                 }
                 finally

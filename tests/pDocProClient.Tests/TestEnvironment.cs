@@ -23,6 +23,7 @@ namespace pDocProClient.Tests
     {
         public const string InstallKey = @"Software\pDoc Pro Client";
         public const string PolicyKey = @"Software\Microsoft\Windows\CurrentVersion\Policies\System";
+        public const string UserKey = @"Software\pDoc Pro Client\Client Home Screen";
         public static readonly string Root = Path.Combine(Path.GetTempPath(), "pDocProClient.Tests." + Process.GetCurrentProcess().Id);
         static readonly Type KeyHandler = typeof(Registry).Assembly.GetType("Microsoft.Win32.KeyHandler");
 
@@ -93,6 +94,22 @@ namespace pDocProClient.Tests
             if (!path.StartsWith(folder + ":"))
                 Environment.SetEnvironmentVariable("PATH", folder + ":" + path);
             return script + ".args";
+        }
+
+        /// <summary>
+        /// Starts a process that Process.GetProcessesByName finds under the given name, which
+        /// Mono takes from the executable file: a copy of sleep of that name.
+        /// </summary>
+        public static Process StartNamedProcess(string folder, string name)
+        {
+            string sleep = Environment.GetEnvironmentVariable("PATH").Split(':').Select(path => Path.Combine(path, "sleep")).First(File.Exists);
+            string copy = Path.Combine(folder, name);
+            File.Copy(sleep, copy);
+            Process.Start("chmod", "+x \"" + copy + "\"").WaitForExit();
+            Process process = Process.Start(new ProcessStartInfo(copy, "60") { UseShellExecute = false });
+            for (int i = 0; i < 50 && Process.GetProcessesByName(name).Length == 0; i++)
+                Thread.Sleep(100);
+            return process;
         }
 
         public static string WaitForFile(string path)
@@ -187,6 +204,11 @@ namespace pDocProClient.Tests
                     form.Close();
             }));
             return true;
+        }
+
+        public static object Field(object target, string name)
+        {
+            return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
         }
 
         public static object CallPrivate(Type type, string method, object target = null, params object[] args)
