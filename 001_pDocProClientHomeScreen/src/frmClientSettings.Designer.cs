@@ -201,7 +201,7 @@ namespace pDocProClientHomeScreen
             this.lblVersion.Name = "lblVersion";
             this.lblVersion.Size = new System.Drawing.Size(205, 23);
             this.lblVersion.TabIndex = 13;
-            this.lblVersion.Text = "pDoc Pro Client Version";
+            this.lblVersion.Text = "pDoc Pro Client Version ";
             // 
             // lblClientName
             // 

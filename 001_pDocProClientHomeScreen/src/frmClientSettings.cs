@@ -827,6 +827,7 @@ namespace pDocProClientHomeScreen
                         }
                         string sPortnumber =txtPortNumber.Text.Trim();
                         rkey.SetValue("Port Number", sPortnumber);
+                        rkey.Close();
                         // Set only after a write succeeded; callers can read this public flag
                         // after the dialog closes to learn the port changed.
                         isPortNumberchanged = true;
