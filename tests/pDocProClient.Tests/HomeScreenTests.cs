@@ -21,13 +21,13 @@ namespace pDocProClient.Tests
     /// </summary>
     public class HomeScreenTests
     {
-        const string Copyright = "Copyright © 2026 Test Labs";
+        internal const string Copyright = "Copyright © 2026 Test Labs";
         static readonly Type Program = typeof(HomeScreen).Assembly.GetType("pDocProClientHomeScreen.Program");
 
         /// <summary>
         /// An installed client whose user key holds the given home screen values.
         /// </summary>
-        static string Installed(params string[] userValues)
+        internal static string Installed(params string[] userValues)
         {
             string work = Reset("Setup Path=" + Root, "Version=2.5.0.0", "Copyright=" + Copyright, "Display-Type=0");
             SetValues(Registry.CurrentUser, UserKey, "TimeSpan=5000", "Display-HomeScreen=1");
@@ -40,12 +40,20 @@ namespace pDocProClient.Tests
         /// Runs Main; inspect sees the home screen once it shows alone, and ends it by Terminate.
         /// Gives the texts of the dialogs shown before it.
         /// </summary>
-        static List<string> RunHomeScreen(Action<HomeScreen> inspect, params string[] args)
+        internal static List<string> RunHomeScreen(Action<HomeScreen> inspect, params string[] args)
+        {
+            return RunHomeScreen(inspect, null, args);
+        }
+
+        /// <summary>
+        /// The same, with the other dialogs handed to answer as RunUi does.
+        /// </summary>
+        internal static List<string> RunHomeScreen(Action<HomeScreen> inspect, Func<Form, bool> answer, params string[] args)
         {
             List<string> seen = RunUi(() => CallPrivate(Program, "Main", null, new object[] { args }), form =>
             {
                 if (!(form is HomeScreen))
-                    return false;
+                    return answer != null && answer(form);
                 // Inspected once the messages that its Load shows over it are answered.
                 var timer = new Timer { Interval = 100 };
                 timer.Tick += (s, e) =>
@@ -62,7 +70,7 @@ namespace pDocProClient.Tests
             return seen;
         }
 
-        static void Terminate(HomeScreen homeScreen)
+        internal static void Terminate(HomeScreen homeScreen)
         {
             homeScreen.GetType().GetField("buttonClicked", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(homeScreen, true);
             homeScreen.Close();
