@@ -90,8 +90,7 @@ namespace pDocProClient.Tests
 
         static void KillAll(Process homeScreen)
         {
-            if (!homeScreen.HasExited)
-                homeScreen.Kill();
+            Stop(homeScreen);
             foreach (Process socketService in Process.GetProcessesByName("pDocProClientSocketApp"))
                 socketService.Kill();
         }

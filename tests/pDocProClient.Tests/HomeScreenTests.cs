@@ -321,7 +321,7 @@ namespace pDocProClient.Tests
                 }
                 finally
                 {
-                    homeScreen.Kill();
+                    Stop(homeScreen);
                 }
             }
         }
@@ -344,7 +344,7 @@ namespace pDocProClient.Tests
                 }
                 finally
                 {
-                    first.Kill();
+                    Stop(first);
                 }
             }
 

@@ -212,7 +212,7 @@ namespace pDocProClient.Tests
                 }
                 finally
                 {
-                    running.Kill();
+                    Stop(running);
                 }
             }
 

@@ -42,6 +42,10 @@ namespace pDocProClient.Tests
         /// </summary>
         public static string Reset(params string[] installValues)
         {
+            // The keys that the last test's programs left open are closed by their finalizers now,
+            // not amid this test's keys.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             DropRegistryCache();
             foreach (string name in new[] { "registry", "home", "work" })
             {
@@ -77,8 +81,12 @@ namespace pDocProClient.Tests
         /// </summary>
         public static void DropRegistryCache()
         {
-            foreach (string name in new[] { "key_to_handler", "dir_to_handler" })
-                ((Hashtable)KeyHandler.GetField(name, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+            // Under Mono's own lock: the finalizer thread closes keys the programs left open.
+            lock (KeyHandler)
+            {
+                foreach (string name in new[] { "key_to_handler", "dir_to_handler" })
+                    ((Hashtable)KeyHandler.GetField(name, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+            }
         }
 
         /// <summary>
@@ -110,6 +118,16 @@ namespace pDocProClient.Tests
             for (int i = 0; i < 50 && Process.GetProcessesByName(name).Length == 0; i++)
                 Thread.Sleep(100);
             return process;
+        }
+
+        /// <summary>
+        /// Kills the process and waits for it, so that no dead process of its name is left.
+        /// </summary>
+        public static void Stop(Process process)
+        {
+            if (!process.HasExited)
+                process.Kill();
+            process.WaitForExit();
         }
 
         public static string WaitForFile(string path)
