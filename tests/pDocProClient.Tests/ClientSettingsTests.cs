@@ -24,13 +24,12 @@ namespace pDocProClient.Tests
         /// <summary>Base64 of the SHA-256 of "secret" in UTF-8, as the Password value holds it.</summary>
         const string SecretHash = "K7gNU3sdo+OL0wNhqoVWhr3g6s1xYv72ol/pe/Unols=";
 
+        /// <summary>
+        /// A free port, as the launcher finds one.
+        /// </summary>
         static int FreePort()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
+            return (int)CallPrivate(typeof(StartpDocProClient.frmMakepDocProClient).Assembly.GetType("StartpDocProClient.Program"), "FreeTcpPort");
         }
 
         static bool Listening(int port)
