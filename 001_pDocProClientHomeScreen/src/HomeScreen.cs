@@ -424,7 +424,7 @@ namespace pDocProClientHomeScreen
                             proc.WaitForExit();
                         }
                     }
-                    catch (ArgumentException argEx)
+                    catch (Exception argEx)
                     {
                         MessageBox.Show("Unable to stop the socket app: " + "EXCEPTION = " + argEx.Message);
                     }
@@ -472,6 +472,7 @@ namespace pDocProClientHomeScreen
                 _isMinimized = true;
                 WindowState = FormWindowState.Minimized;
             }
+            objClientSettings.Dispose();
         }
 
         private void axWindowsMediaPlayer1_PlayStateChange(object sender, _WMPOCXEvents_PlayStateChangeEvent e)
@@ -488,14 +489,15 @@ namespace pDocProClientHomeScreen
 
         private void ShowImage(string path)
         {
-            // The stream is read twice: the first FromStream result is discarded, and the second
-            // call starts from wherever the first read left the stream position. The stream is not
-            // closed here.
-            FileStream imageStream = File.OpenRead(path);
-            Image.FromStream(imageStream);
-            picBoxLogo.Left = 0;
-            picBoxLogo.Top = 0;
-            picBoxLogo.Image = resizeImage(Image.FromStream(imageStream), new Size(Width - 8, picBoxLogo.Height));
+            // The file is decoded once; the stream and the decoded image are released once the
+            // resized copy is made, so the file is not left open or locked.
+            using (FileStream imageStream = File.OpenRead(path))
+            using (Image image = Image.FromStream(imageStream))
+            {
+                picBoxLogo.Left = 0;
+                picBoxLogo.Top = 0;
+                picBoxLogo.Image = resizeImage(image, new Size(Width - 8, picBoxLogo.Height));
+            }
         }
 
         private void NextImage()
@@ -637,12 +639,11 @@ namespace pDocProClientHomeScreen
 
                         DirectoryInfo imageDirectory = new DirectoryInfo(_imgPath);
                         string[] imagePatterns = { "*.png", "*.jpeg", "*.jpg", "*.bmp", "*.GIF", "*.TIF", "*.TIFF" };
-                        // A file matching two patterns (for example *.TIF and *.TIFF) can be
-                        // returned twice; Distinct compares FileInfo objects, which are separate
-                        // instances, so duplicates are not guaranteed to collapse.
+                        // A file matching two patterns (for example *.TIF and *.TIFF) is returned
+                        // twice, as two FileInfo objects; it is kept once, by its full path.
                         FileInfo[] imageFiles = imagePatterns
                             .SelectMany(pattern => imageDirectory.GetFiles(pattern, SearchOption.AllDirectories))
-                            .Distinct()
+                            .GroupBy(imageFile => imageFile.FullName).Select(sameFile => sameFile.First())
                             .ToArray();
 
                         if (imageFiles.Length == 0)
@@ -654,7 +655,8 @@ namespace pDocProClientHomeScreen
                         {
                             // FullName is the file's own path, so files found in subfolders by
                             // AllDirectories open too.
-                            picBoxLogo.Image = resizeImage(Image.FromFile(imageFiles[0].FullName), new Size(Width - 8, picBoxLogo.Height));
+                            using (Image image = Image.FromFile(imageFiles[0].FullName))
+                                picBoxLogo.Image = resizeImage(image, new Size(Width - 8, picBoxLogo.Height));
                             picBoxLogo.Left = 0;
                             picBoxLogo.Top = 0;
                             picBoxLogo.SizeMode = PictureBoxSizeMode.AutoSize;
@@ -667,7 +669,8 @@ namespace pDocProClientHomeScreen
                             // The first image is shown immediately so the screen is not blank for
                             // one timer interval; _selected stays 0 so the first tick moves to the
                             // second image.
-                            picBoxLogo.Image = resizeImage(Image.FromFile(_images[0]), new Size(Width - 8, picBoxLogo.Height));
+                            using (Image image = Image.FromFile(_images[0]))
+                                picBoxLogo.Image = resizeImage(image, new Size(Width - 8, picBoxLogo.Height));
                             picBoxLogo.Left = 0;
                             picBoxLogo.Top = 0;
                             picBoxLogo.SizeMode = PictureBoxSizeMode.AutoSize;

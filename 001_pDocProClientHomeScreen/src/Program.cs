@@ -129,7 +129,7 @@ namespace pDocProClientHomeScreen
                                     hs.FormBorderStyle = FormBorderStyle.None;
                                     // screenNumber indexes Screen.AllScreens directly, so it must
                                     // be a zero-based index into that array or this throws and the
-                                    // outer catch ends the program silently.
+                                    // outer catch shows the error and ends the program.
                                     hs.Left = screens[screenNumber].WorkingArea.Left;
                                     hs.Top = screens[screenNumber].WorkingArea.Top;
                                     //Set the window state to "normal", so that the size properties of the form will be honoured 
@@ -142,6 +142,10 @@ namespace pDocProClientHomeScreen
                                     //Set the state to maximixed so we don't have any borders                                
                                     hs.WindowState = FormWindowState.Maximized;
                                     //show the window               
+                                    hs.ShowDialog();
+                                }
+                                else
+                                {
                                     hs.ShowDialog();
                                 }
                             }
@@ -167,6 +171,7 @@ namespace pDocProClientHomeScreen
                 {
                     log.Debug("pDocProClient Main :: EXCEPTION :" + ex.Message); 
                 }
+                MessageBox.Show(ex.Message, "pDoc Pro Client", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 

@@ -771,11 +771,10 @@ namespace pDocProClientHomeScreen
                 }
 
                 // The text box accepts only digits and control keys and holds at most 5
-                // characters, but pasted text is not filtered, so int.Parse can throw here; the
-                // outer catch then only logs, and the form still closes below without saving
-                // anything. Zero-padded input such as "08080" parses to 8080 and passes the range
-                // check.
-                if(int.Parse(txtPortNumber.Text.Trim()) <1058 || int.Parse(txtPortNumber.Text.Trim()) >65535)
+                // characters, but pasted text is not filtered, so text that is not a number gets
+                // the range message too. Zero-padded input such as "08080" parses to 8080 and
+                // passes the range check.
+                if(!int.TryParse(txtPortNumber.Text.Trim(), out int portNumber) || portNumber <1058 || portNumber >65535)
                 {
                     MessageBox.Show(ERROR_MSG_PORT_INVALID, "pDoc Pro Client", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
@@ -823,7 +822,7 @@ namespace pDocProClientHomeScreen
                         rkey = Registry.LocalMachine.OpenSubKey(key, true);
                         if (rkey == null)
                         {
-                            rkey = Registry.CurrentUser.CreateSubKey(key);
+                            rkey = Registry.LocalMachine.CreateSubKey(key);
                         }
                         string sPortnumber =txtPortNumber.Text.Trim();
                         rkey.SetValue("Port Number", sPortnumber);
@@ -837,6 +836,12 @@ namespace pDocProClientHomeScreen
                 {
                     if (log.IsDebugEnabled)
                         log.Debug("Writing to wow6432Node registry btnHomeScreenOptions :: EXCEPTION = " + ex.Message);	
+                    MessageBox.Show("Failed to save the port number. " + ex.Message, "pDoc Pro Client", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                finally
+                {
+                    if (rkey != null)
+                        rkey.Close();
                 }
                  }
 
@@ -859,7 +864,7 @@ namespace pDocProClientHomeScreen
                 _regKey = null;
                 string pNumber = string.Empty;
                 // This is always true, since the field was just cleared; the key handle is
-                // reopened on each call and never closed.
+                // reopened on each call and closed once the value is read.
                 if (_regKey == null)
                 {
                     // The key is opened read-only. Under a 32-bit process on 64-bit Windows,
@@ -872,6 +877,7 @@ namespace pDocProClientHomeScreen
                     // The cast throws if Port Number is stored as a DWORD, and the caught path
                     // returns null. A missing value also returns null, as does a missing key.
                     pNumber = (string)_regKey.GetValue("Port Number");
+                    _regKey.Close();
                     return pNumber;
                 }
                 else

@@ -136,8 +136,12 @@ namespace pDocProClient.Tests
         public void TwoImagesTakeTurnsEveryTimeSpan()
         {
             string work = Installed("Display-Type=1", "TimeSpan=300");
-            SetValues(Registry.CurrentUser, UserKey, "Image-Path=" + Images(work, Color.Red, Color.Blue));
+            // The second image lies in a subfolder, which the search takes in too.
+            string images = Images(work, Color.Red);
+            Images(images, Color.Blue);
+            SetValues(Registry.CurrentUser, UserKey, "Image-Path=" + images);
             var shown = new List<string>();
+            var locked = new List<string>();
 
             RunHomeScreen(homeScreen =>
             {
@@ -148,17 +152,31 @@ namespace pDocProClient.Tests
                     string color = middle.R > middle.B ? "red" : "blue";
                     if (shown.Count == 0 || shown[shown.Count - 1] != color)
                         shown.Add(color);
+                    // A shown image is not left open, so another program can replace it.
+                    foreach (string file in Directory.GetFiles(images, "*.png", SearchOption.AllDirectories))
+                    {
+                        try
+                        {
+                            File.Open(file, FileMode.Open, FileAccess.ReadWrite).Dispose();
+                        }
+                        catch (IOException)
+                        {
+                            locked.Add(file);
+                        }
+                    }
                 });
             });
 
             Assert.True(shown.Count >= 3, "the images took turns: " + string.Join(", ", shown));
+            Assert.Empty(locked);
         }
 
         [Fact]
         public void OneImageStaysStill()
         {
             string work = Installed("Display-Type=1");
-            SetValues(Registry.CurrentUser, UserKey, "Image-Path=" + Images(work, Color.Red));
+            // The image lies in a subfolder of Image-Path.
+            SetValues(Registry.CurrentUser, UserKey, "Image-Path=" + Path.GetDirectoryName(Images(Path.Combine(work, "images"), Color.Red)));
             bool slideShow = true;
             Image image = null;
 
