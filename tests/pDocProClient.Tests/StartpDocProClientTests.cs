@@ -152,6 +152,25 @@ namespace pDocProClient.Tests
         }
 
         [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void ModeDialogLoadsForANewUserWhenTheInstallKeyHasNoDisplayTypeOrIsMissing(bool installKey)
+        {
+            Reset(installKey ? new[] { "InstallDedicatedMode=0" } : new string[0]);
+            bool? dedicatedChecked = null;
+
+            RunUi(() => new frmMakepDocProClient().ShowDialog(), form =>
+            {
+                dedicatedChecked = Find<CheckBox>(form, "chkDedicatedClient").Checked;
+                return false;
+            });
+
+            Assert.Equal(!installKey, dedicatedChecked);
+            Assert.Equal("5000", Value(Registry.CurrentUser, UserKey, "TimeSpan"));
+            Assert.Null(Value(Registry.CurrentUser, UserKey, "Display-Type"));
+        }
+
+        [Theory]
         [InlineData("1")]
         [InlineData("0")]
         public void APortIsAssignedOnlyOnce(string installModeSelection)

@@ -55,7 +55,7 @@ namespace MakepDocProClient
                         this.txtDefaultUserName.Text = this._defaultUserName;
                         this._rIdleScreenRegistry.SetValue("DefaultUserName", this._defaultUserName);
 
-                        if (!string.IsNullOrEmpty(this.txtDefaultPwd.Text))
+                        if (!string.IsNullOrWhiteSpace(this.txtDefaultPwd.Text))
                         {
                             string _defaultUserPassword = this.txtDefaultPwd.Text.TrimStart().TrimEnd();
                             if (!string.IsNullOrEmpty(_defaultUserPassword))
@@ -68,6 +68,8 @@ namespace MakepDocProClient
                         {
                             this._rIdleScreenRegistry.SetValue("AutoAdminLogon", "0");
                         }
+
+                        this._rIdleScreenRegistry.Close();
                     }
                 }
 

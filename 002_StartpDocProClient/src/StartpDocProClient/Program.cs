@@ -326,6 +326,7 @@ namespace StartpDocProClient
                 {
                     log.Debug("pDocSetClientPro : CheckForDeviceConnection :: EXCEPTION = " + _err.Message);
                 }
+                MessageBox.Show("Unable to convert the client to a dedicated pDoc Pro Client. " + "The problem is " + _err.Message, "Make pDoc Pro Client", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 
                 return false;
             }

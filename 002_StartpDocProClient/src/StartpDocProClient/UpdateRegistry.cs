@@ -35,8 +35,12 @@ namespace StartpDocProClient
                 // key keeps its values.
                 _rkey = Registry.CurrentUser.CreateSubKey(RegPath);
 
-                string displayType = (string)_rIdleScreenRegistry.GetValue("Display-Type");
-                _rkey.SetValue("Display-Type", displayType);
+                // Display-Type is copied only when the install key holds one.
+                string displayType = _rIdleScreenRegistry == null ? null : (string)_rIdleScreenRegistry.GetValue("Display-Type");
+                if (displayType != null)
+                {
+                    _rkey.SetValue("Display-Type", displayType);
+                }
                 // Values are stored as strings to match the string casts in the getters.
                 _rkey.SetValue("TimeSpan", "5000");
                 _rkey.SetValue("Display-HomeScreen", "1");
@@ -50,6 +54,10 @@ namespace StartpDocProClient
             if (_rkey != null)
             {
                 _rkey.Close();
+            }
+            if (_rIdleScreenRegistry != null)
+            {
+                _rIdleScreenRegistry.Close();
             }
         }
 
