@@ -22,7 +22,7 @@ namespace MakepDocProClient
         private System.Windows.Forms.Button btnOK;
         private System.Windows.Forms.CheckBox chkDefaultUser;
 
-        private  RegistryKey _rIdleScreenRegistry;
+        private  RegistryKey _registryKey;
 
         private string _defaultUserName;
 
@@ -48,32 +48,32 @@ namespace MakepDocProClient
             {
                 if (this.chkDefaultUser.Checked)
                 {
-                    this._rIdleScreenRegistry = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion\\Winlogon", true);
+                    this._registryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion\\Winlogon", true);
 
-                    if (this._rIdleScreenRegistry != null)
+                    if (this._registryKey != null)
                     {
                         this.txtDefaultUserName.Text = this._defaultUserName;
-                        this._rIdleScreenRegistry.SetValue("DefaultUserName", this._defaultUserName);
+                        this._registryKey.SetValue("DefaultUserName", this._defaultUserName);
 
                         if (!string.IsNullOrWhiteSpace(this.txtDefaultPwd.Text))
                         {
                             string _defaultUserPassword = this.txtDefaultPwd.Text.TrimStart().TrimEnd();
                             if (!string.IsNullOrEmpty(_defaultUserPassword))
                             {
-                                this._rIdleScreenRegistry.SetValue("DefaultPassword", this.txtDefaultPwd.Text);
-                                this._rIdleScreenRegistry.SetValue("AutoAdminLogon", "1");
+                                this._registryKey.SetValue("DefaultPassword", this.txtDefaultPwd.Text);
+                                this._registryKey.SetValue("AutoAdminLogon", "1");
                             }
                         }
                         else
                         {
-                            this._rIdleScreenRegistry.SetValue("AutoAdminLogon", "0");
+                            this._registryKey.SetValue("AutoAdminLogon", "0");
                         }
 
-                        this._rIdleScreenRegistry.Close();
+                        this._registryKey.Close();
                     }
                 }
 
-                this._rIdleScreenRegistry = null;
+                this._registryKey = null;
 
                 this.SystemRestart();
             }
@@ -118,29 +118,29 @@ namespace MakepDocProClient
                 //if Host OS is 64 bit then take the client path from below registry key for construction of new Custom Shell Key.
                 if (IntPtr.Size == 8)
                 {
-                    this._rIdleScreenRegistry = Registry.LocalMachine.OpenSubKey("Software\\Wow6432Node\\pDoc Pro Client", false);
+                    this._registryKey = Registry.LocalMachine.OpenSubKey("Software\\Wow6432Node\\pDoc Pro Client", false);
                 }
                 else
                 {
-                    this._rIdleScreenRegistry = Registry.LocalMachine.OpenSubKey("Software\\pDoc Pro Client", false);
+                    this._registryKey = Registry.LocalMachine.OpenSubKey("Software\\pDoc Pro Client", false);
                 }
 
-                if (this._rIdleScreenRegistry != null)
+                if (this._registryKey != null)
                 {
-                    _pDocProClientSetupPath = (string)_rIdleScreenRegistry.GetValue("Setup Path");
+                    _pDocProClientSetupPath = (string)_registryKey.GetValue("Setup Path");
                 }
 
-                if (this._rIdleScreenRegistry != null)
+                if (this._registryKey != null)
                 {
-                    this._rIdleScreenRegistry.Close();
+                    this._registryKey.Close();
                 }
 
                 if (!string.IsNullOrEmpty(_pDocProClientSetupPath))
                 {
-                    RegistryKey _RegistryRunRemove;
-                    _RegistryRunRemove = Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Policies\\System");
-                    _RegistryRunRemove.SetValue("Shell", _pDocProClientSetupPath + "\\pDocProClientHomeScreen.exe", RegistryValueKind.String);
-                    _RegistryRunRemove.Close();
+                    RegistryKey _policiesSystemKey;
+                    _policiesSystemKey = Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Policies\\System");
+                    _policiesSystemKey.SetValue("Shell", _pDocProClientSetupPath + "\\pDocProClientHomeScreen.exe", RegistryValueKind.String);
+                    _policiesSystemKey.Close();
                     MessageBox.Show("Client will be converted to a dedicated pDoc Pro Client.", "Make pDoc Pro Client", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     Process.Start("shutdown.exe", "/r /t 0"); 
                 }

@@ -38,7 +38,7 @@ namespace StartpDocProClient
         /// The log
         /// </summary>
         static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
-        private static bool _dFound = false;
+        private static bool _deviceNotFound = false;
         private static bool _okBtnPosition;
         #endregion
         #region Methods
@@ -56,26 +56,26 @@ namespace StartpDocProClient
                 ShowWindow(hWnd, SW_HIDE);// To hide the console window.
 
                 // get client path from registry
-                RegistryKey _CbcLockKeyOS64bit = null;
+                RegistryKey _pDocProClientKey = null;
                 string _pDocProClientSetupPath = string.Empty;
-                _CbcLockKeyOS64bit = Registry.LocalMachine.OpenSubKey("Software\\Wow6432Node\\pDoc Pro Client", false);
+                _pDocProClientKey = Registry.LocalMachine.OpenSubKey("Software\\Wow6432Node\\pDoc Pro Client", false);
 
-                if (_CbcLockKeyOS64bit != null)
+                if (_pDocProClientKey != null)
                 {
-                    _pDocProClientSetupPath = (string)_CbcLockKeyOS64bit.GetValue("Setup Path");
+                    _pDocProClientSetupPath = (string)_pDocProClientKey.GetValue("Setup Path");
                 }
                 else
                 {
-                    _CbcLockKeyOS64bit = Registry.LocalMachine.OpenSubKey("Software\\pDoc Pro Client", false);
-                    if (_CbcLockKeyOS64bit != null)
+                    _pDocProClientKey = Registry.LocalMachine.OpenSubKey("Software\\pDoc Pro Client", false);
+                    if (_pDocProClientKey != null)
                     {
-                        _pDocProClientSetupPath = (string)_CbcLockKeyOS64bit.GetValue("Setup Path");
+                        _pDocProClientSetupPath = (string)_pDocProClientKey.GetValue("Setup Path");
                     }
                 }
 
-                if (_CbcLockKeyOS64bit != null)
+                if (_pDocProClientKey != null)
                 {
-                    _CbcLockKeyOS64bit.Close();
+                    _pDocProClientKey.Close();
                 }
 
                 bool _isDeviceConnected = CheckForDeviceConnection();
@@ -105,9 +105,9 @@ namespace StartpDocProClient
                     }
 
                     bool _clientDedicatedMode = false;
-                    UpdateRegistry _clientModeSelection = new UpdateRegistry();
+                    UpdateRegistry _updateRegistry = new UpdateRegistry();
 
-                    if (_clientModeSelection.GetClientModeSelection() == "1")
+                    if (_updateRegistry.GetClientModeSelection() == "1")
                     {
                         frmMakepDocProClient _clientMode = new frmMakepDocProClient();
 
@@ -131,24 +131,24 @@ namespace StartpDocProClient
                     }
                     else
                     {
-                        string _portNo = _clientModeSelection.GetPortNumber();
+                        string _portNo = _updateRegistry.GetPortNumber();
                         if (string.IsNullOrEmpty(_portNo))
                         {
                             int _freePortNumber = FreeTcpPort();
-                            _clientModeSelection.SetPortNumber(_freePortNumber);
+                            _updateRegistry.SetPortNumber(_freePortNumber);
                         }
 
-                        if (_clientModeSelection.GetInstallClientDedicatedMode() == "1")
+                        if (_updateRegistry.GetInstallClientDedicatedMode() == "1")
                         {
                             _clientDedicatedMode = true;
-                            _clientModeSelection.SetDedicatedOption("1");
-                            _clientModeSelection.SetPasswordRequired("1");
+                            _updateRegistry.SetDedicatedOption("1");
+                            _updateRegistry.SetPasswordRequired("1");
                         }
                         else
                         {
                             _clientDedicatedMode = false;
-                            _clientModeSelection.SetDedicatedOption("0");
-                            _clientModeSelection.SetPasswordRequired("0");
+                            _updateRegistry.SetDedicatedOption("0");
+                            _updateRegistry.SetPasswordRequired("0");
                         }
                     }
                     
@@ -161,23 +161,23 @@ namespace StartpDocProClient
                     }
                     if (_clientDedicatedMode)
                     {
-                        RegistryKey _RegistryRunRemove;
+                        RegistryKey _policiesSystemKey;
 
-                        _RegistryRunRemove = Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Policies\\System");
-                        _RegistryRunRemove.SetValue("Shell", _pDocProClientSetupPath + "\\pDocProClientHomeScreen.exe", RegistryValueKind.String);
-                        _RegistryRunRemove.Close();
+                        _policiesSystemKey = Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Policies\\System");
+                        _policiesSystemKey.SetValue("Shell", _pDocProClientSetupPath + "\\pDocProClientHomeScreen.exe", RegistryValueKind.String);
+                        _policiesSystemKey.Close();
                         Thread.Sleep(2000);
                         Process.Start("shutdown.exe", "/r /t 0"); 
                     }
                     else
                     {
-                        RegistryKey _RegistryRunRemove;
-                        _RegistryRunRemove = Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run");
-                        _RegistryRunRemove.SetValue("pDocProClient", _pDocProClientSetupPath + "\\pDocProClientHomeScreen.exe", RegistryValueKind.String);
-                        _RegistryRunRemove.Close();
+                        RegistryKey _runKey;
+                        _runKey = Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run");
+                        _runKey.SetValue("pDocProClient", _pDocProClientSetupPath + "\\pDocProClientHomeScreen.exe", RegistryValueKind.String);
+                        _runKey.Close();
                         //start the home screen if it is not already running
-                        Process[] _allProcesses = Process.GetProcessesByName("pDocProClientHomeScreen");
-                        if (_allProcesses.Length == 0)
+                        Process[] _homeScreenProcesses = Process.GetProcessesByName("pDocProClientHomeScreen");
+                        if (_homeScreenProcesses.Length == 0)
                         {
                             //pick the entry assembly from getEntryAssembly() from Assembly class resides in System.Reflection Namespace
                             string _executablePath = Assembly.GetEntryAssembly().Location;
@@ -234,17 +234,17 @@ namespace StartpDocProClient
         {
             try
             {
-                string _errorMessage1 = string.Empty;
-                string _errorMessage2 = string.Empty;
+                string _deviceMaker = string.Empty;
+                string _driverVersion = string.Empty;
                 pDoc.SigCapture.Capture _capture = new pDoc.SigCapture.Capture();
 
                 List<string> _deviceList = new List<string>();
                 _capture.GetDeviceList(ref _deviceList);
-                _capture.IsDeviceConnected(_deviceList, ref _errorMessage1, ref _errorMessage2);
+                _capture.IsDeviceConnected(_deviceList, ref _deviceMaker, ref _driverVersion);
 
-                if (!string.IsNullOrEmpty(_errorMessage1))
+                if (!string.IsNullOrEmpty(_deviceMaker))
                 {
-                    if (_errorMessage1 == "ePadLink")
+                    if (_deviceMaker == "ePadLink")
                     {
                         return true;
                     }
@@ -254,22 +254,21 @@ namespace StartpDocProClient
                 {
                     if (_device == "GemViewDisplays")
                     {
-                        if (string.IsNullOrEmpty(_errorMessage2))
+                        if (string.IsNullOrEmpty(_driverVersion))
                         {
                             NoSigPlusFound();
                             return false;
                         }
-                        if (string.IsNullOrEmpty(_errorMessage1))
+                        if (string.IsNullOrEmpty(_deviceMaker))
                         {
                             NoDeviceFound();
                             return false;
                         }
-                        if (_errorMessage1 == "GemView")
+                        if (_deviceMaker == "GemView")
                         {
-                            System.Version Comversion1 = new Version(_errorMessage2);
-                            System.Version Comversion2 = new Version("4.4.0.25");
-                            var Comresult1 = Comversion1.CompareTo(Comversion2);
-                            if (Comresult1 < 0)
+                            Version _installedVersion = new Version(_driverVersion);
+                            Version _minimumVersion = new Version("4.4.0.25");
+                            if (_installedVersion.CompareTo(_minimumVersion) < 0)
                             {
                                 SigPlusCurrentVersion();
                                 return false;
@@ -283,17 +282,17 @@ namespace StartpDocProClient
                     }
                     else if (_device == "TopazPads")
                     {
-                        if (string.IsNullOrEmpty(_errorMessage2))
+                        if (string.IsNullOrEmpty(_driverVersion))
                         {
                             NoSigPlusFound();
                             return false;
                         }
-                        if (string.IsNullOrEmpty(_errorMessage1))
+                        if (string.IsNullOrEmpty(_deviceMaker))
                         {
                             NoDeviceFound();
                             return false;
                         }
-                        if (_errorMessage1 == "Topaz")
+                        if (_deviceMaker == "Topaz")
                         {
                             return true;
                         }
@@ -305,13 +304,13 @@ namespace StartpDocProClient
                     }
                     else if (_device == "ePadLinkPads")
                     {
-                        if (string.IsNullOrEmpty(_errorMessage1))
+                        if (string.IsNullOrEmpty(_deviceMaker))
                         {
                             NoDeviceFound();
                             return false;
                         }
 
-                        if (_errorMessage1 == "ePadLink")
+                        if (_deviceMaker == "ePadLink")
                         {
                             return true;
                         }
@@ -336,10 +335,10 @@ namespace StartpDocProClient
             try
             {
                 frmShowMessage _frmShowMessage = new frmShowMessage();
-                _dFound = true;
+                _deviceNotFound = true;
                 _frmShowMessage._firstMessage = "Unable to find a signature device connected to your PC.";
                 _frmShowMessage._secondMessage = "Connect a signature device, then start this app again.";
-                _frmShowMessage._dFound = _dFound;
+                _frmShowMessage._deviceNotFound = _deviceNotFound;
 
                 _frmShowMessage.StartPosition = FormStartPosition.CenterScreen;
                 _frmShowMessage.ShowDialog();
@@ -411,7 +410,7 @@ namespace StartpDocProClient
         public string _fourthMessage;
 
         public bool _okBtnPosition;
-        public bool _dFound;
+        public bool _deviceNotFound;
         #endregion
 
         #region Declarations
@@ -452,7 +451,7 @@ namespace StartpDocProClient
                     this.lblFourthMessage.Visible = false;
                     this.btnOk.Location = new Point(this.btnOk.Location.X, this.btnOk.Location.Y - 14);
                 }
-                else if (_dFound)
+                else if (_deviceNotFound)
                 {
                     this.lblFirstMessage.Text = this._firstMessage;
                     this.lblSecondMessage.Text = this._secondMessage;

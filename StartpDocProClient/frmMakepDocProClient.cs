@@ -125,7 +125,7 @@ namespace StartpDocProClient
              string strDedicatedOption = updateRegistry.GetDedicatedOption();
             // Null means the user never saved a choice, so the install-time mode decides. An empty
             // string comes back when the user key could not be opened.
-            if ((strDedicatedOption) == null)
+            if (strDedicatedOption == null)
             {
                 string clientMode = updateRegistry.GetInstallClientDedicatedMode();
 
