@@ -11,7 +11,7 @@ namespace StartpDocProClient
     class UpdateRegistry
     {
         private RegistryKey _rkey;
-        private RegistryKey _rIdleScreenRegistry;
+        private RegistryKey _installKey;
         private string RegPath = @"Software\pDoc Pro Client\Client Home Screen";
 
         //Constructor which does not take parameters for initializing variables.
@@ -19,11 +19,11 @@ namespace StartpDocProClient
         {
             // The 32-bit view path is tried first, then the plain path. Both are opened for
             // writing.
-            _rIdleScreenRegistry = Registry.LocalMachine.OpenSubKey(@"Software\Wow6432Node\pDoc Pro Client", true);
+            _installKey = Registry.LocalMachine.OpenSubKey(@"Software\Wow6432Node\pDoc Pro Client", true);
 
-            if (_rIdleScreenRegistry == null)
+            if (_installKey == null)
             {
-                _rIdleScreenRegistry = Registry.LocalMachine.OpenSubKey(@"Software\pDoc Pro Client", true);
+                _installKey = Registry.LocalMachine.OpenSubKey(@"Software\pDoc Pro Client", true);
             }
 
             _rkey = Registry.CurrentUser.OpenSubKey(RegPath,true);
@@ -36,7 +36,7 @@ namespace StartpDocProClient
                 _rkey = Registry.CurrentUser.CreateSubKey(RegPath);
 
                 // Display-Type is copied only when the install key holds one.
-                string displayType = _rIdleScreenRegistry == null ? null : (string)_rIdleScreenRegistry.GetValue("Display-Type");
+                string displayType = _installKey == null ? null : (string)_installKey.GetValue("Display-Type");
                 if (displayType != null)
                 {
                     _rkey.SetValue("Display-Type", displayType);
@@ -55,9 +55,9 @@ namespace StartpDocProClient
             {
                 _rkey.Close();
             }
-            if (_rIdleScreenRegistry != null)
+            if (_installKey != null)
             {
-                _rIdleScreenRegistry.Close();
+                _installKey.Close();
             }
         }
 
@@ -86,20 +86,20 @@ namespace StartpDocProClient
 
         public void SetPortNumber(int iFreePort)
         {
-            if (_rIdleScreenRegistry != null)
+            if (_installKey != null)
             {
                 // Saved as text, so 50123 becomes "50123", because GetPortNumber casts the value
                 // to string.
-                _rIdleScreenRegistry.SetValue("Port Number", iFreePort.ToString());
+                _installKey.SetValue("Port Number", iFreePort.ToString());
             }
         }
 
         public string GetPortNumber()
         {
             string strFreePort = string.Empty;
-            if (_rIdleScreenRegistry != null)
+            if (_installKey != null)
             {
-                strFreePort = (string)_rIdleScreenRegistry.GetValue("Port Number");     
+                strFreePort = (string)_installKey.GetValue("Port Number");     
             }
 
             return strFreePort;
@@ -107,18 +107,18 @@ namespace StartpDocProClient
 
         public void SetClientModeSelection(string clientModeSelection)
         {
-            if (_rIdleScreenRegistry != null)
+            if (_installKey != null)
             {
-                _rIdleScreenRegistry.SetValue("InstallModeSelection", clientModeSelection);
+                _installKey.SetValue("InstallModeSelection", clientModeSelection);
             }
         }
 
         public string GetClientModeSelection()
         {
             string clientModeSelection = string.Empty;
-            if (_rIdleScreenRegistry != null)
+            if (_installKey != null)
             {
-                clientModeSelection = (string)_rIdleScreenRegistry.GetValue("InstallModeSelection");
+                clientModeSelection = (string)_installKey.GetValue("InstallModeSelection");
             }
 
             return clientModeSelection;
@@ -145,18 +145,18 @@ namespace StartpDocProClient
 
         public void SetInstallClientDedicatedMode(string installClientDedicatedMode)
         {
-            if (_rIdleScreenRegistry != null)
+            if (_installKey != null)
             {
-                _rIdleScreenRegistry.SetValue("InstallDedicatedMode", installClientDedicatedMode);
+                _installKey.SetValue("InstallDedicatedMode", installClientDedicatedMode);
             }
         }
 
         public string GetInstallClientDedicatedMode()
         {
             string installClientDedicatedMode = string.Empty;
-            if (_rIdleScreenRegistry != null)
+            if (_installKey != null)
             {
-                installClientDedicatedMode = (string)_rIdleScreenRegistry.GetValue("InstallDedicatedMode");
+                installClientDedicatedMode = (string)_installKey.GetValue("InstallDedicatedMode");
             }
 
             return installClientDedicatedMode;
@@ -166,13 +166,13 @@ namespace StartpDocProClient
         {
             // The install key's values first, then the user's home screen values over them. Null
             // when neither key is open.
-            if (_rIdleScreenRegistry == null && _rkey == null)
+            if (_installKey == null && _rkey == null)
             {
                 return null;
             }
 
             Dictionary<string, object> registryValues = new Dictionary<string, object>();
-            foreach (RegistryKey registryKey in new RegistryKey[] { _rIdleScreenRegistry, _rkey })
+            foreach (RegistryKey registryKey in new RegistryKey[] { _installKey, _rkey })
             {
                 if (registryKey != null)
                 {
@@ -193,7 +193,7 @@ namespace StartpDocProClient
                 foreach (KeyValuePair<string, object> registryValue in registryValues)
                 {
                     // Install key values handed back unchanged stay in the install key only.
-                    if (_rIdleScreenRegistry == null || !Equals(_rIdleScreenRegistry.GetValue(registryValue.Key), registryValue.Value))
+                    if (_installKey == null || !Equals(_installKey.GetValue(registryValue.Key), registryValue.Value))
                     {
                         _rkey.SetValue(registryValue.Key, registryValue.Value);
                     }
@@ -204,9 +204,9 @@ namespace StartpDocProClient
         public string GetCopyrightText()
         {
             string copyrightText = string.Empty;
-            if (_rIdleScreenRegistry != null)
+            if (_installKey != null)
             {
-                copyrightText = (string)_rIdleScreenRegistry.GetValue("Copyright");
+                copyrightText = (string)_installKey.GetValue("Copyright");
             }
 
             return copyrightText;
@@ -215,9 +215,9 @@ namespace StartpDocProClient
         public string GetpDocProClientVersion()
         {
             string pDocProClientVersion = string.Empty;
-            if (_rIdleScreenRegistry != null)
+            if (_installKey != null)
             {
-                pDocProClientVersion = (string)_rIdleScreenRegistry.GetValue("Version");
+                pDocProClientVersion = (string)_installKey.GetValue("Version");
             }
 
             return pDocProClientVersion;
