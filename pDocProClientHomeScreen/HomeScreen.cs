@@ -587,7 +587,6 @@ namespace pDocProClientHomeScreen
                 EnableDisablePanels(true, false, false);
                 pnlDefaultScreen.Width = Width;
                 pnlDefaultScreen.Height = Height - picGemLogo.Height - 8;
-                pnlDefaultScreen.Left = pnlDefaultScreen.Left;
                 lblClientName.Text = "Client Name: " + Environment.MachineName;
                 string hostName = System.Net.Dns.GetHostName();
                 // Shows only the first address the host resolves to, which may not be the one the
@@ -624,7 +623,6 @@ namespace pDocProClientHomeScreen
                     powerWifiSignalInfo.Left = Width - powerWifiSignalInfo.Width - picGemLogo.Width - 10;
                     pnlDefaultScreen.Width = Width;
                     pnlDefaultScreen.Height = Height - picGemLogo.Height;
-                    pnlDefaultScreen.Left = pnlDefaultScreen.Left;
                     picBoxLogo.Width = pnlDefaultScreen.Width;
                     // Only shrinks the picture box when the panel has positive height, so a very
                     // small or minimized form does not get a negative size.
@@ -678,8 +676,7 @@ namespace pDocProClientHomeScreen
                             // TimeSpan is only read when there are two or more images; a missing
                             // key throws KeyNotFoundException and a non-numeric value throws
                             // FormatException, and either ends up as the returned error text.
-                            int interval = int.Parse((string)registryValues["TimeSpan"]);
-                            timerSlideShow.Interval = interval;
+                            timerSlideShow.Interval = int.Parse((string)registryValues["TimeSpan"]);
                         }
                     }
                 }

@@ -87,22 +87,22 @@ namespace pDocProClientHomeScreen
                         log.Debug("HomeScreen Main :: Screen Number :" + screenNumber.ToString()); 
                     }
 
-                    string tablObject = penDisplay.ManfacturerName;
+                    string tabletDisplayName = penDisplay.ManfacturerName;
 
                     #region PD Resolution Validation
-                    if (!string.IsNullOrEmpty(tablObject))
+                    if (!string.IsNullOrEmpty(tabletDisplayName))
                     {
                         // Only GemView names go through resolution validation and are shown; a
                         // connected pen display of any other make, or with an empty name, falls
                         // through without showing the form.
-                        if (tablObject.StartsWith("GemView"))
+                        if (tabletDisplayName.StartsWith("GemView"))
                         {
                             if (log.IsDebugEnabled)
                             {
                                 log.Debug("HomeScreen Main :: before checking resolution"); 
                             }
                             //Checks PenDisplay monitor's resolution.
-                            bool resolutionStatus = checkDisplayMonitorResolution(tablObject, screenNumber);
+                            bool resolutionStatus = checkDisplayMonitorResolution(tabletDisplayName, screenNumber);
                             if (log.IsDebugEnabled)
                             {
                                 log.Debug("HomeScreen Main :: after checking resolution"); 
@@ -189,8 +189,8 @@ namespace pDocProClientHomeScreen
                 // The second space-separated word of the manufacturer name picks the expected
                 // resolution, e.g. "GemView 10 ..." gives "10". A name with no space throws
                 // IndexOutOfRange, which the catch turns into false.
-                string retString = _tabletDisplayName.Split(' ')[1];
-                if (retString.ToString() == "10")
+                string displaySize = _tabletDisplayName.Split(' ')[1];
+                if (displaySize == "10")
                 {
                     // Either orientation passes: 10 accepts 1280x800 landscape or 800x1280
                     // portrait, 16 accepts 1366x768 or 768x1366, 7 accepts 1024x600 or 600x1024. A
@@ -217,7 +217,7 @@ namespace pDocProClientHomeScreen
                         }
                     }
                 }
-                else if (retString.ToString() == "16")
+                else if (displaySize == "16")
                 {
                     if (Screen.AllScreens[_ScreenNumber].Bounds.Width > Screen.AllScreens[_ScreenNumber].Bounds.Height)
                     {
@@ -241,7 +241,7 @@ namespace pDocProClientHomeScreen
                         }
                     }
                 }
-                else if (retString.ToString() == "7")
+                else if (displaySize == "7")
                 {
                     if (Screen.AllScreens[_ScreenNumber].Bounds.Width > Screen.AllScreens[_ScreenNumber].Bounds.Height)
                     {
