@@ -142,10 +142,10 @@ namespace pDocProClientHomeScreen
                         }
                         else
                         {
-                            Object subKey1Value = regKey.GetValue("Shell");
-                            if (subKey1Value != null)
+                            Object shellValue = regKey.GetValue("Shell");
+                            if (shellValue != null)
                             {
-                                String shellPath = subKey1Value.ToString();
+                                String shellPath = shellValue.ToString();
                                 if (!string.IsNullOrEmpty(shellPath))
                                 {
                                     RegistryKey regKeylocalMachine = Registry.LocalMachine.OpenSubKey("Software\\pDoc Pro Client", false);
@@ -247,10 +247,10 @@ namespace pDocProClientHomeScreen
                 }
                 else
                 {
-                    Object subKey1Value = regKey.GetValue("Shell");
-                    if (subKey1Value != null)
+                    Object shellValue = regKey.GetValue("Shell");
+                    if (shellValue != null)
                     {
-                        String shellPath = subKey1Value.ToString();
+                        String shellPath = shellValue.ToString();
                         if (!string.IsNullOrEmpty(shellPath))
                         {
                             RegistryKey regKeylocalMachine = Registry.LocalMachine.OpenSubKey("Software\\pDoc Pro Client", false);
@@ -520,7 +520,7 @@ namespace pDocProClientHomeScreen
                         {
                             mSystemType = (UInt16)mobject["PCSystemType"];
                         }
-                        if (mSystemType == (UInt16)2)
+                        if (mSystemType == 2)
                         {
                             ShowSoftKeyboard();
                         }
@@ -547,7 +547,7 @@ namespace pDocProClientHomeScreen
             {
                 if (log.IsDebugEnabled)
                     log.Debug("HomeScreen Settings :: In frmClientSettings");
-                Font fontSize = new Font("Tahoma", 14, FontStyle.Regular);
+                Font versionFont = new Font("Tahoma", 14, FontStyle.Regular);
                 // Display Information
                 lblTabName.Left = lblClientName.Right - 4;
                 lblTabName.Text = System.Environment.MachineName;
@@ -560,14 +560,12 @@ namespace pDocProClientHomeScreen
                 lblIpAddressInfo.Text = ipAddress;
                 // Read the home screen setting from the registry.
                 UpdateRegistry ur = new UpdateRegistry();
-                lblVersion.Font = fontSize;
+                lblVersion.Font = versionFont;
                 // The version is appended to the designer caption, so the caption text must end in
                 // a way that reads correctly before the number.
                 lblVersion.Text = lblVersion.Text + ur.GetpDocProClientVersion();
                 Dictionary<string, object> registryEntries = ur.GetRegistryValues();
-                string sPortNumber = string.Empty;
-                sPortNumber = GetPortNumberFromLocalMachine();
-                txtPortNumber.Text = sPortNumber;
+                txtPortNumber.Text = GetPortNumberFromLocalMachine();
                 String dedicatedClient = string.Empty;
                 String InstallDedicatedMode = string.Empty;
                 if (registryEntries != null)
@@ -824,8 +822,7 @@ namespace pDocProClientHomeScreen
                         {
                             rkey = Registry.LocalMachine.CreateSubKey(key);
                         }
-                        string sPortnumber =txtPortNumber.Text.Trim();
-                        rkey.SetValue("Port Number", sPortnumber);
+                        rkey.SetValue("Port Number", txtPortNumber.Text.Trim());
                         rkey.Close();
                         // Set only after a write succeeded; callers can read this public flag
                         // after the dialog closes to learn the port changed.
