@@ -57,12 +57,8 @@ namespace MakepDocProClient
 
                         if (!string.IsNullOrWhiteSpace(this.txtDefaultPwd.Text))
                         {
-                            string _defaultUserPassword = this.txtDefaultPwd.Text.TrimStart().TrimEnd();
-                            if (!string.IsNullOrEmpty(_defaultUserPassword))
-                            {
-                                this._registryKey.SetValue("DefaultPassword", this.txtDefaultPwd.Text);
-                                this._registryKey.SetValue("AutoAdminLogon", "1");
-                            }
+                            this._registryKey.SetValue("DefaultPassword", this.txtDefaultPwd.Text);
+                            this._registryKey.SetValue("AutoAdminLogon", "1");
                         }
                         else
                         {
